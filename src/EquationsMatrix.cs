@@ -30,7 +30,10 @@ namespace slarGauss
                             System.Console.Write("|");
                         }
                         matrix[i, j] = System.Convert.ToDouble(System.Console.ReadLine());
-                        System.Console.SetCursorPosition(left + 8, top);
+                        if (left + 8 < System.Console.BufferWidth)
+                        {
+                            System.Console.SetCursorPosition(left + 8, top);
+                        }
                     }
                     catch
                     {
